@@ -266,14 +266,10 @@ namespace UnityEngine
             var go = new GameObject(source.name) { tag = source.tag, active = source.active };
             map[source] = go;
             map[source.transform] = go.transform;
+            go.transform.parent = parent;
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
             go.transform.localScale = source.transform.localScale;
-            if (parent != null) {
-                go.transform.parent = parent;
-                go.transform.localPosition = source.transform.localPosition;
-                go.transform.localRotation = source.transform.localRotation;
-            }
             foreach (Component c in source.components) {
                 if (c is Transform) continue;
                 var k = (Component)c.Clone();
