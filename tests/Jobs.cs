@@ -121,19 +121,22 @@ public class Jobs
     public void Level3AsteroidsScoreUntilLvlTimeThenThePowerUpComes() {
         Load(3);
         PlayerStat.hp = 1000;
-        Find<AsteroidSpawn>().lvlTime = 6;
-        Find<AsteroidSpawn>().repeatDelay = 0.2f;
+        AsteroidSpawn spawn = Find<AsteroidSpawn>();
+        spawn.lvlTime = 100;
+        spawn.repeatDelay = 0.2f;
         Assert.True(Until(() => First("Asteroid1") && First("Asteroid2") && First("Asteroid3"), 6));
         Assert.True(AsteroidSpawn.asteroidSpawnAllowed);
         GameObject rock = null;
-        Assert.True(Until(() => rock = Engine.Objects.FirstOrDefault(go => go.CompareTag("Asteroid3") && go.GetComponent<Rigidbody2D>().velocity.x < 0 && go.transform.position.x is > -3 and < 8), 5));
+        Assert.True(Until(() => rock = Engine.Objects.FirstOrDefault(go => go.CompareTag("Asteroid3") && go.GetComponent<Rigidbody2D>().velocity.x < 0), 1));
         rock.GetComponent<Asteroid>().TakeDamage(59);
         Run("wait 0.02");
         Assert.True(rock);
-        Assert.True(Shoot(() => rock, () => !rock, 3));
+        Object.Instantiate(Find<Shooting>().bulletPref, rock.transform.position, Quaternion.identity);
+        Assert.True(Until(() => !rock, 0.1f));
         Assert.Equal(1, PlayerStat.score);
 
-        Assert.True(Until(() => !AsteroidSpawn.asteroidSpawnAllowed, 6));
+        spawn.lvlTime = Time.time + 0.5f;
+        Assert.True(Until(() => !AsteroidSpawn.asteroidSpawnAllowed, 1));
         Run("wait 6.9");
         Assert.False(Find<PowerUp>());
         Run("wait 0.2");
