@@ -60,7 +60,7 @@ public class Asteroid : MonoBehaviour
         health -= damage;
 
         // Health can go below zero. Die fires on the first hit that reaches zero.
-        if (health <= 0) {
+        if (health <= 0 && health + damage > 0) {
             Die();
         }
     }

@@ -17,7 +17,7 @@ public class Boss01 : MonoBehaviour
     public void TakeDamage(int damage) {
         health -= damage;
 
-        if (health <= 0) {
+        if (health <= 0 && health + damage > 0) {
             Die();
         }
     }

@@ -31,7 +31,7 @@ public class BossAsteroid : MonoBehaviour
     public void TakeDamage(int damage) {
         health -= damage;
 
-        if (health <= 0) {
+        if (health <= 0 && health + damage > 0) {
             Die();
         }
     }

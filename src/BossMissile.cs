@@ -62,9 +62,8 @@ public class BossMissile : MonoBehaviour
             DestroyGo();
         }
 
-        // Anything except enemies and walls detonates it, including the player, so a player hit
-        // calls DestroyGo twice.
-        if (other.tag != "Enemy" && other.tag != "Wall") {
+        // Anything else except enemies and walls detonates it.
+        else if (other.tag != "Enemy" && other.tag != "Wall") {
             DestroyGo();
         }
 

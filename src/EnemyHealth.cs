@@ -12,7 +12,7 @@ public class EnemyHealth : MonoBehaviour
     public void TakeDamage(int damage) {
         health -= damage;
 
-        if (health <= 0) {
+        if (health <= 0 && health + damage > 0) {
             Die();
         }
     }

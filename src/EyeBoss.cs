@@ -21,7 +21,7 @@ public class EyeBoss : MonoBehaviour
 
         health -= damage;
 
-        if (health <= 0) {
+        if (health <= 0 && health + damage > 0) {
             Die();
         }
     }

@@ -30,9 +30,9 @@ public class GameManager : MonoBehaviour {
 
     void Update() {
 
-        // Escape is ignored once the game is over, so the pause menu cannot open over the
-        // game-over panel.
-        if (!gameOver) {
+        // Escape is ignored once the game is over or the level is won, so the pause menu cannot
+        // open over the game-over or level-won panel.
+        if (!gameOver && !levelWonUI.activeSelf) {
             // Pause mechanics
             if (Input.GetKeyDown(KeyCode.Escape)) {
                 Toggle();

@@ -187,6 +187,8 @@ public class Jobs
         Assert.Equal(1, Count("sound: WinLevel"));
         Assert.False(PlayerStat.isAlive);
         Assert.True(Until(() => won.text == "3", 1));
+        Run("key Escape", "key Escape");
+        Assert.Equal((0, true), (Count("sound: PauseGame"), Cursor.visible));
         Run("click NextLevel", "wait 1");
         Assert.Equal(4, Scene);
     }
