@@ -22,7 +22,7 @@ public class BossMissile : MonoBehaviour
     }
 
     void FixedUpdate() {
-        timeToDestroy += Time.deltaTime * 1;
+        timeToDestroy += Time.deltaTime;
         // The lookup repeats each step because the player object can disappear.
         if (GameObject.FindGameObjectWithTag("Player")) {
             target = GameObject.FindGameObjectWithTag("Player").transform;
