@@ -5,9 +5,6 @@ public class EnemySpawn : MonoBehaviour
     public Transform[] spawnPoints;
     public GameObject enemy;
     public Transform bossSpawnPoint;
-    /// <summary>
-    /// Static spawnAllowed is set true in every Start, so this spawner resets it per scene.
-    /// </summary>
     public GameObject bossPrefab; // In Level_1
 
     public int killsToReleaseBoss = 10;
@@ -15,6 +12,9 @@ public class EnemySpawn : MonoBehaviour
 
     //Counters and states
     private int randomSpawnPoint;
+    /// <summary>
+    /// Static spawnAllowed is set true in every Start, so this spawner resets it per scene.
+    /// </summary>
     public static bool spawnAllowed;
 
     // This variable happens when you start, so this kills are from the start
