@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// hp and score are static, so they carry across scene loads; only PlayerGame in the main menu
-/// resets them.
+/// hp and score are static, so they carry across scene loads; PlayGame in the main menu and the
+/// retry buttons reset them.
 /// </summary>
 public class PlayerStat : MonoBehaviour {
     public static int hp = 5;
